@@ -12,8 +12,9 @@ public class Game {
 	}
 
 	public Game(string level) {
-		// A new game starts as the engine does, with no objects, nothing held and the scripts' statics cleared.
+		// A new game starts as the engine does, with no objects, nothing held, the scripts' statics cleared and an 800 by 600 screen.
 		GameObject.scene.Clear();
+		Screen.height = 600;
 		Input.held.Clear();
 		DontDestroy.musicloaded = null;
 		Load(level);

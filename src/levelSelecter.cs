@@ -12,9 +12,9 @@ public void OnGUI (){
 numLevels = levelNames.Length;
 
 int boxWidth = Screen.width / 2;
-// For example, with a height of 600, five levels and a gap of 20, each button is 600/5 - 100 = 20
-// pixels tall. A large gap or many levels makes this zero or negative.
-int buttonSize = Screen.height / numLevels - buttonGap * numLevels;
+// The height left after the gaps is shared by the buttons: with a height of 600, five levels and a
+// gap of 20, each button is (600 - 120) / 5 = 96 pixels tall.
+int buttonSize = (Screen.height - buttonGap * (numLevels + 1)) / numLevels;
 
 int borderSize = 20;
 // One gap above each button plus one trailing gap below the last.

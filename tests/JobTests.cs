@@ -111,9 +111,12 @@ public class JobTests {
 	public void LevelSelectShowsAButtonPerLevelAndAClickLoadsIt() {
 		Start("confined");
 		string menu = Frames("");
-		Assert.Contains("box \"Select a level\" (190, 190, 420, 220)", menu);
-		Assert.Contains("button \"credits\" (200, 370, 400, 20)", menu);
+		Assert.Contains("box \"Select a level\" (190, 0, 420, 600)", menu);
+		Assert.Contains("button \"credits\" (200, 484, 400, 96)", menu);
 		Assert.Contains("level level3", Frames("at=300,295 mouse0"));
+		Start("confined");
+		Screen.height = 400;
+		Assert.Contains("level level2", Frames("at=300,120 mouse0"));
 	}
 
 	[Fact]
@@ -176,7 +179,7 @@ public class JobTests {
 	public void TheFirstMusicObjectSurvivesLevelLoadsAndStaysAlone() {
 		Start("confined");
 		GameObject music = game.Find("music");
-		Frames("at=300,215 mouse0", "p", "at=400,350 mouse0");
+		Frames("at=300,60 mouse0", "p", "at=400,350 mouse0");
 		Assert.Same(music, game.Find("music"));
 		Assert.Single(GameObject.scene, o => o.name == "music");
 	}

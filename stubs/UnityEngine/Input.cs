@@ -21,7 +21,8 @@ namespace UnityEngine {
 	}
 
 	public static class Screen {
-		public const int width = 800, height = 600;
+		public const int width = 800;
+		public static int height = 600;
 		public static bool lockCursor;
 	}
 
