@@ -17,8 +17,7 @@ public  object oldhit;
 private SpringJoint springJoint;
 
 public void Update (){
-gravityGun gg = this;
-Camera mainCamera = gg.FindCamera();
+Camera mainCamera = FindCamera();
 RaycastHit hit = new RaycastHit();
 
 	
@@ -27,17 +26,10 @@ RaycastHit hit = new RaycastHit();
 if (oldhit!= null)
 	{
 		RaycastHit previousHit = (RaycastHit)oldhit;
-		float redcmp = 1.0f;
 		Color previousColor = previousHit.rigidbody.renderer.material.color;
-		previousColor.r = redcmp;
-		previousHit.rigidbody.renderer.material.color = previousColor;
-		float greencmp = 1.0f;
-		previousColor = previousHit.rigidbody.renderer.material.color;
-		previousColor.g = greencmp;
-		previousHit.rigidbody.renderer.material.color = previousColor;
-		float bluecmp=1.0f;
-		previousColor = previousHit.rigidbody.renderer.material.color;
-		previousColor.b = bluecmp;
+		previousColor.r = 1.0f;
+		previousColor.g = 1.0f;
+		previousColor.b = 1.0f;
 		previousHit.rigidbody.renderer.material.color = previousColor;
 	}
 	
@@ -53,17 +45,10 @@ if (oldhit!= null)
 		if (!hit.rigidbody || hit.rigidbody.isKinematic)
 			return;
 		
-		float redcmp = 1.0f;
 		Color hitColor = hit.rigidbody.renderer.material.color;
-		hitColor.r = redcmp;
-		hit.rigidbody.renderer.material.color = hitColor;
-		float greencmp = 0.0f;
-		hitColor = hit.rigidbody.renderer.material.color;
-		hitColor.g = greencmp;
-		hit.rigidbody.renderer.material.color = hitColor;
-		float bluecmp = 0.0f;
-		hitColor = hit.rigidbody.renderer.material.color;
-		hitColor.b = bluecmp;
+		hitColor.r = 1.0f;
+		hitColor.g = 0.0f;
+		hitColor.b = 0.0f;
 		hit.rigidbody.renderer.material.color = hitColor;
 		
 		// Stored boxed as object so a null check can tell whether anything has been highlighted
