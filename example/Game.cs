@@ -16,7 +16,7 @@ public class Game {
 		GameObject.scene.Clear();
 		Screen.height = 600;
 		Input.held.Clear();
-		DontDestroy.musicloaded = null;
+		DontDestroy.musicloaded = false;
 		Load(level);
 	}
 
