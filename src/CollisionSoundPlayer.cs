@@ -1,7 +1,5 @@
 [System.Serializable]
 public class CollisionSoundPlayer : UnityEngine.MonoBehaviour {
-    public CollisionSoundPlayer() {
-    }
     /// <summary>
     /// Parameterless handler; Unity calls it on every collision start.
     /// </summary>
