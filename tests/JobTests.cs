@@ -39,9 +39,9 @@ public class JobTests {
 		Frames("Jump");
 		Assert.Equal(1, Place("player").position.y);
 		Frames("Jump");
-		Assert.Equal(1 + 7.6f * 0.02f, Place("player").position.y, 4);
+		Assert.Equal(1 + 7.6f * Time.deltaTime, Place("player").position.y, 4);
 		Frames("Jump");
-		Assert.Equal(1 + 14.8f * 0.02f, Place("player").position.y, 4);
+		Assert.Equal(1 + 14.8f * Time.deltaTime, Place("player").position.y, 4);
 	}
 
 	[Fact]
